@@ -8,9 +8,7 @@ using Avalonia.Themes.Fluent;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using CommunityToolkit.Mvvm.Input;
-using Markdown.Avalonia;
 using MsBox.Avalonia.Controls;
-using MsBox.Avalonia.Models;
 using MsBox.Avalonia.ViewModels;
 using Xunit;
 
@@ -85,8 +83,9 @@ public class MsBoxCustomViewTests
             return await window.Clipboard!.TryGetTextAsync();
         }
         Assert.Equal("one two", await CtrlC());
-        view.FindControl<TextBox>("ContentTextBox")!.SelectionStart = 4;
-        view.FindControl<TextBox>("ContentTextBox")!.SelectionEnd = 7;
+        var message = view.FindControl<TextBox>("ContentTextBox")!;
+        message.SelectionStart = 4;
+        message.SelectionEnd = 7;
         Assert.Equal("two", await CtrlC());
     }
 
