@@ -98,7 +98,7 @@ public partial class MsBoxCustomView : UserControl, IFullApi<string?>
     /// </summary>
     public void CloseWindow(object sender, EventArgs eventArgs)
     {
-        ((IClose)this).Close();
+        Close();
     }
 
     /// <summary>
